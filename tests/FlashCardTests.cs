@@ -16,8 +16,9 @@ namespace BrasaTia.Tests
             string card = Path.Combine(archives.Folder, "card");
             Archives.Write(Path.Combine(card, "2001"), "hour.csv", Archives.Hour);
             Archives.Write(Path.Combine(card, "2001"), "summ.csv", Archives.Summ);
-            Archives.Write(Path.Combine(card, "more", "2002"), "hour.csv", Archives.Hour);
+            Archives.Write(Path.Combine(card, "more", "2002"), "hour.csv", "Котельная;Дата;VN, h;Неизвестный;", ";01.03.21 1:00;1;2;");
             Archives.Write(Path.Combine(card, "more", "2002"), "day.csv", Archives.Hour[0], Archives.Hour[1] + "1;");
+            Archives.Write(Path.Combine(card, "more", "2002"), "summ.csv", Archives.Summ);
 
             string workingDirectory = Environment.CurrentDirectory;
             Environment.CurrentDirectory = archives.Folder;
@@ -59,10 +60,12 @@ namespace BrasaTia.Tests
             Assert.Equal("Закрыть", closeText);
             Assert.False(loadVisible);
             Assert.Equal("Загружен", statuses[0]);
-            Assert.StartsWith("day.csv", statuses[1]);
+            Assert.StartsWith("hour.csv: ", statuses[1]);
+            Assert.Contains("day.csv: ", statuses[1]);
             Assert.Equal(3, archives.Count("SELECT count(*) FROM ak_2001_hour"));
             Assert.Equal(2, archives.Count("SELECT count(*) FROM ak_2001_summ"));
-            Assert.Equal(3, archives.Count("SELECT count(*) FROM ak_2002_hour"));
+            Assert.Equal(2, archives.Count("SELECT count(*) FROM ak_2002_summ"));
+            Assert.Equal(0, archives.Count("SELECT count(*) FROM ak_2002_hour"));
             Assert.Equal(1, archives.Count("SELECT count(*) FROM ak_2001_srednie_podsystems"));
             Assert.Equal(new[] { "2001", "2002" }, mainForm.DeviceListView.Items.Cast<ListViewItem>().Select(item => item.Text).OrderBy(serial => serial));
             mainForm.Close();
