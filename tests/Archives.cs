@@ -56,6 +56,11 @@ namespace BrasaTia.Tests
             return Program.dataBaseClass.AddDataToDataBase(DBconnection, serial, name, new FileInfo(path).Length, csvfile, tranzaction, new ResultAddDataToDataBase(), null);
         }
 
+        public ArxivData Load(string serial, string arxiv, DateTime? start = null, DateTime? end = null, int limit = 100, int offset = 0)
+        {
+            return Program.dataBaseClass.LoadArxiv(DBconnection, serial, arxiv, start, end, limit, offset, out _);
+        }
+
         public long Count(string sql)
         {
             var command = DBconnection.CreateCommand();

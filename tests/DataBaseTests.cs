@@ -12,11 +12,6 @@ namespace BrasaTia.Tests
 
         public void Dispose() => archives.Dispose();
 
-        ArxivData Load(string serial, string arxiv, DateTime? start = null, DateTime? end = null, int limit = 100, int offset = 0)
-        {
-            return dataBase.LoadArxiv(archives.DBconnection, serial, arxiv, start, end, limit, offset, out _);
-        }
-
         [Fact]
         public void OpenCSVfileSplitsTheColumnsIntoSubsystems()
         {
@@ -77,18 +72,18 @@ namespace BrasaTia.Tests
             Assert.Equal(new[] { "OnDateTime", "VN2", "t2" }, older[1].Headers);
             Assert.Equal(new[] { "02.03.2021 00:00:00", "01.03.2021 23:00:00", "01.03.2021 22:00:00" }, older[1].RowData.Select(row => row.Data[0]));
 
-            var range = Load("3002", "Часовой архив", new DateTime(2021, 3, 1, 23, 0, 0), new DateTime(2021, 3, 2));
+            var range = archives.Load("3002", "Часовой архив", new DateTime(2021, 3, 1, 23, 0, 0), new DateTime(2021, 3, 2));
             Assert.Equal(new[] { "02.03.2021 00:00:00", "01.03.2021 23:00:00" }, range.RowTables.Single().tables[0].RowData.Select(row => row.Data[0]));
 
-            var page = Load("3002", "Часовой архив", limit: 1, offset: 1);
+            var page = archives.Load("3002", "Часовой архив", limit: 1, offset: 1);
             Assert.Equal("02.03.2021 00:00:00", page.RowTables.Single().tables[0].RowData.Single().Data[0]);
 
             archives.Import("3002", "summ.csv", "3", Archives.Summ);
-            var summ = Load("3002", "Итоговый архив").RowTables.Single().tables[0];
+            var summ = archives.Load("3002", "Итоговый архив").RowTables.Single().tables[0];
             Assert.Equal(new[] { "OnDateTime", "V1", "Q1" }, summ.Headers);
             Assert.Equal(new[] { "02.03.2021 00:00:00", "1100.5", "22.25" }, summ.RowData[0].Data);
 
-            Assert.Null(Load("9999", "Часовой архив"));
+            Assert.Null(archives.Load("9999", "Часовой архив"));
         }
 
         [Fact]
@@ -149,7 +144,7 @@ namespace BrasaTia.Tests
 
             foreach (var arxiv in new[] { "Часовой архив", "Итоговый архив" })
             {
-                var eighth = Load("3008", arxiv).RowTables.Single().tables[7];
+                var eighth = archives.Load("3008", arxiv).RowTables.Single().tables[7];
                 Assert.Equal(new[] { "OnDateTime", "VN8", "VP8" }, eighth.Headers);
                 Assert.Equal("8.0", eighth.RowData.Single().Data[1]);
             }

@@ -23,17 +23,12 @@ namespace BrasaTia.Tests
             archives.Dispose();
         }
 
-        ArxivData Load(string arxiv, DateTime? start = null, DateTime? end = null)
-        {
-            return Program.dataBaseClass.LoadArxiv(archives.DBconnection, "4001", arxiv, start, end, 100, 0, out _);
-        }
-
         [Fact]
         public void SourceShowsMidnightAsTheEndOfThePreviousDay()
         {
             archives.Import("4001", "hour.csv", "1", Archives.Hour);
 
-            var table = new ConvertFromDataBaseToSource().Converter(Load("Часовой архив")).Single().tables[0];
+            var table = new ConvertFromDataBaseToSource().Converter(archives.Load("4001", "Часовой архив")).Single().tables[0];
 
             Assert.Equal("Котельная", table.Name);
             Assert.Equal(new[] { "Время и дата", "ВН, ч", "ВП, ч", "t1, °C" }, new[] { table.dateTimeH, table.H1, table.H2, table.H3 });
@@ -45,8 +40,8 @@ namespace BrasaTia.Tests
         public void DeltaPairsTheStartAndEndReadings()
         {
             archives.Import("4001", "summ.csv", "1", Archives.Summ);
-            var start = Load("Итоговый архив", new DateTime(2021, 3, 1), new DateTime(2021, 3, 1));
-            var end = Load("Итоговый архив", new DateTime(2021, 3, 2), new DateTime(2021, 3, 2));
+            var start = archives.Load("4001", "Итоговый архив", new DateTime(2021, 3, 1), new DateTime(2021, 3, 1));
+            var end = archives.Load("4001", "Итоговый архив", new DateTime(2021, 3, 2), new DateTime(2021, 3, 2));
 
             var table = new ConvertFromDataBaseToDelta().Converter(start, end).Single().tables[0];
 
@@ -60,7 +55,7 @@ namespace BrasaTia.Tests
         public void SumEndAndSumStartKeepTheColumnOrder()
         {
             archives.Import("4001", "summ.csv", "1", Archives.Summ);
-            var summ = Load("Итоговый архив");
+            var summ = archives.Load("4001", "Итоговый архив");
 
             var end = new ConvertFromDataBaseToSumEnd().Converter(summ).Single().tables[1];
             var start = new ConvertFromDataBaseToSumStart().Converter(summ).Single().tables[1];
