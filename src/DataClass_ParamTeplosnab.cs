@@ -240,7 +240,7 @@ namespace BrasaTia
     {
         /// <summary>
         /// Pairs each table's first start reading with its first end reading over a period. The
-        /// result has exactly one row per table.
+        /// result has one row per table, or none where the end archive has no such table.
         /// </summary>
         public List<DataClass_ParamTeplosnab_Delta> Converter(ArxivData INData_Start, ArxivData INData_End)
         {
@@ -250,8 +250,8 @@ namespace BrasaTia
             #region ЦИКЛ ПРОГОНА РАЗДЕЛОВ
 
             // The end archive is walked with the same i and j indexes as the start archive. Both
-            // archives must therefore hold their sections and tables in the same order and number,
-            // or the start and end readings get paired wrongly or an index goes out of range.
+            // archives must therefore hold their sections and tables in the same order, or the
+            // start and end readings get paired wrongly.
             for (int i = 0; i < INData_Start.RowTables.Count; i++)
             {  // Цикл прогона разделов
 
@@ -278,10 +278,13 @@ namespace BrasaTia
                         Delta_RowData buferArxiv_RowData = new Delta_RowData();
 
                         // Only the first row of each table is read, at index 0 of both the start
-                        // and the end archive. A table with no rows throws here.
-                        buferArxiv_RowData = ConvertListStringToData(INData_Start.RowTables[i].tables[j].RowData[0].Data, INData_End.RowTables[i].tables[j].RowData[0].Data, buferArxiv_RowData);
+                        // and the end archive. An end period with no readings gives no row.
+                        if (i < INData_End.RowTables.Count && j < INData_End.RowTables[i].tables.Count)
+                        {
+                            buferArxiv_RowData = ConvertListStringToData(INData_Start.RowTables[i].tables[j].RowData[0].Data, INData_End.RowTables[i].tables[j].RowData[0].Data, buferArxiv_RowData);
 
-                        delta_Table.RowData.Add(buferArxiv_RowData);
+                            delta_Table.RowData.Add(buferArxiv_RowData);
+                        }
 
                     #endregion
 

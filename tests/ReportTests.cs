@@ -49,6 +49,10 @@ namespace BrasaTia.Tests
             var row = table.RowData.Single();
             Assert.Equal(new[] { "01.03.2021 00:00", "01.03.2021 24:00" }, new[] { row.dateTime, row.dateTime_end });
             Assert.Equal(new[] { "1000.5", "20.25", "1100.5", "22.25" }, new[] { row.V1, row.V2, row.E1, row.E2 });
+
+            // An end period with no readings leaves the table without a row.
+            var none = archives.Load("4001", "Итоговый архив", new DateTime(2021, 3, 5), new DateTime(2021, 3, 5));
+            Assert.Empty(new ConvertFromDataBaseToDelta().Converter(start, none).Single().tables[0].RowData);
         }
 
         [Fact]
