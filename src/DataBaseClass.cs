@@ -192,7 +192,7 @@ namespace BrasaTia
                         sr.CRC = crc.ComputeChecksum_Str(summaryLine);
                         #endregion
 
-                        if (oldCRC != sr.CRC)
+                        if (oldCRC != sr.CRC || actualTables == null)
                         {
                             oldCRC = sr.CRC;
 
@@ -440,74 +440,84 @@ namespace BrasaTia
             Microsoft.Data.Sqlite.SqliteCommand command = new Microsoft.Data.Sqlite.SqliteCommand($"begin", DBconnection);
             command.ExecuteNonQuery();
 
-            string namesPodSystems = "";
-            string namesPodSystemValue = "";
-            string configurationX = "";
-            string configurationVariables = "";
-            string summaryLine = "";
-
-            for (int i = 0; i < csvfile.PodSystemName.Count; i++)
+            // A failure rolls the transaction back, so that the connection can take the next file.
+            try
             {
-                namesPodSystems += $"NamePodSystem{i + 1}, ";
-                configurationX += $"Configuration{i + 1}, ";
-                namesPodSystemValue += ($"'{csvfile.PodSystemName[i]?.Replace("'", "''")}',");
-                if (IsMiddle)
-                {
-                    configurationVariables += ($"'{ConvertPodSystemHeadersUSBtoBD(csvfile.PodSystemHeaders[i], Headers_Srednie_USB, Headers_Srednie_DB, ";")}',");
-                    summaryLine += ConvertPodSystemHeadersUSBtoBD(csvfile.PodSystemHeaders[i], Headers_Srednie_USB, Headers_Srednie_DB, ",");
-                }
-                if (IsSummary)
-                {
-                    configurationVariables += $"'{ConvertPodSystemHeadersUSBtoBD(csvfile.PodSystemHeaders[i], Headers_Summarnue_USB, Headers_Summarnue_DB, ";")}',";
-                    summaryLine += ConvertPodSystemHeadersUSBtoBD(csvfile.PodSystemHeaders[i], Headers_Summarnue_USB, Headers_Summarnue_DB, ",");
-                }
-            }
+                string namesPodSystems = "";
+                string namesPodSystemValue = "";
+                string configurationX = "";
+                string configurationVariables = "";
+                string summaryLine = "";
 
-            ResultAddDataToDataBase currentResultAddDataToDataBase = new ResultAddDataToDataBase();
-            // Проверяем строки в БД
-            for (int i = 0; i < csvfile.Data.Count; i++)
-            {
-                string RowID = CheckRowExist(DBconnection, tbl, csvfile.Data[i][1]); // Проверка существования данных
-
-                switch (RowID)
+                for (int i = 0; i < csvfile.PodSystemName.Count; i++)
                 {
-                    case null: // Ошибка проверки
+                    namesPodSystems += $"NamePodSystem{i + 1}, ";
+                    configurationX += $"Configuration{i + 1}, ";
+                    namesPodSystemValue += ($"'{csvfile.PodSystemName[i]?.Replace("'", "''")}',");
+                    if (IsMiddle)
                     {
-                        CreateTable tableEditor = new CreateTable();
-                        tableEditor.CreateTables(SerialNumber, DBconnection);
-                        AddPokazaniyaNewRow(DBconnection, tbl, i, csvfile, summaryLine, Tranzaction_id);
-                        if(IsMiddle) currentResultAddDataToDataBase.IsAddedInSrednie_podsystems = true;
-                        if(IsSummary) currentResultAddDataToDataBase.IsAddedInSummarnue_podsystems = true;
+                        configurationVariables += ($"'{ConvertPodSystemHeadersUSBtoBD(csvfile.PodSystemHeaders[i], Headers_Srednie_USB, Headers_Srednie_DB, ";")}',");
+                        summaryLine += ConvertPodSystemHeadersUSBtoBD(csvfile.PodSystemHeaders[i], Headers_Srednie_USB, Headers_Srednie_DB, ",");
                     }
-                    break;
-                    case "": // Данных нет
-                        AddPokazaniyaNewRow(DBconnection, tbl, i, csvfile, summaryLine, Tranzaction_id);
-                        if (IsMiddle) currentResultAddDataToDataBase.IsAddedInSrednie_podsystems = true;
-                        if (IsSummary) currentResultAddDataToDataBase.IsAddedInSummarnue_podsystems = true;
-                        break;
-                    default:  // Данные уже есть
-                        break;
-                }
-
-                if (mainForm != null)
-                {
-                    mainForm.Invoke(new Action(() =>
+                    if (IsSummary)
                     {
-                        mainForm.StripProgressBar.Value += RowInBytes;
-                        mainForm.StripStatusLabel.Text = $"Идет загрузка ({mainForm.StripProgressBar.Value}/{mainForm.StripProgressBar.Maximum})";
-                    }));
+                        configurationVariables += $"'{ConvertPodSystemHeadersUSBtoBD(csvfile.PodSystemHeaders[i], Headers_Summarnue_USB, Headers_Summarnue_DB, ";")}',";
+                        summaryLine += ConvertPodSystemHeadersUSBtoBD(csvfile.PodSystemHeaders[i], Headers_Summarnue_USB, Headers_Summarnue_DB, ",");
+                    }
                 }
-            }
 
-            if (!LastResultAddDataToDataBase.IsAddedInSrednie_podsystems && currentResultAddDataToDataBase.IsAddedInSrednie_podsystems)
-                AddPodsystemsRow(DBconnection, $"ak_{SerialNumber}_srednie_podsystems", namesPodSystems, namesPodSystemValue, configurationX, configurationVariables, Tranzaction_id);
+                ResultAddDataToDataBase currentResultAddDataToDataBase = new ResultAddDataToDataBase();
+                // Проверяем строки в БД
+                for (int i = 0; i < csvfile.Data.Count; i++)
+                {
+                    string RowID = CheckRowExist(DBconnection, tbl, csvfile.Data[i][1]); // Проверка существования данных
 
-            if (!LastResultAddDataToDataBase.IsAddedInSummarnue_podsystems && currentResultAddDataToDataBase.IsAddedInSummarnue_podsystems)
-                AddPodsystemsRow(DBconnection, $"ak_{SerialNumber}_summ_podsystems", namesPodSystems, namesPodSystemValue, configurationX, configurationVariables, Tranzaction_id);
+                    switch (RowID)
+                    {
+                        case null: // Ошибка проверки
+                        {
+                            CreateTable tableEditor = new CreateTable();
+                            tableEditor.CreateTables(SerialNumber, DBconnection);
+                            AddPokazaniyaNewRow(DBconnection, tbl, i, csvfile, summaryLine, Tranzaction_id);
+                            if(IsMiddle) currentResultAddDataToDataBase.IsAddedInSrednie_podsystems = true;
+                            if(IsSummary) currentResultAddDataToDataBase.IsAddedInSummarnue_podsystems = true;
+                        }
+                        break;
+                        case "": // Данных нет
+                            AddPokazaniyaNewRow(DBconnection, tbl, i, csvfile, summaryLine, Tranzaction_id);
+                            if (IsMiddle) currentResultAddDataToDataBase.IsAddedInSrednie_podsystems = true;
+                            if (IsSummary) currentResultAddDataToDataBase.IsAddedInSummarnue_podsystems = true;
+                            break;
+                        default:  // Данные уже есть
+                            break;
+                    }
+
+                    if (mainForm != null)
+                    {
+                        mainForm.Invoke(new Action(() =>
+                        {
+                            mainForm.StripProgressBar.Value += RowInBytes;
+                            mainForm.StripStatusLabel.Text = $"Идет загрузка ({mainForm.StripProgressBar.Value}/{mainForm.StripProgressBar.Maximum})";
+                        }));
+                    }
+                }
+
+                if (!LastResultAddDataToDataBase.IsAddedInSrednie_podsystems && currentResultAddDataToDataBase.IsAddedInSrednie_podsystems)
+                    AddPodsystemsRow(DBconnection, $"ak_{SerialNumber}_srednie_podsystems", namesPodSystems, namesPodSystemValue, configurationX, configurationVariables, Tranzaction_id);
+
+                if (!LastResultAddDataToDataBase.IsAddedInSummarnue_podsystems && currentResultAddDataToDataBase.IsAddedInSummarnue_podsystems)
+                    AddPodsystemsRow(DBconnection, $"ak_{SerialNumber}_summ_podsystems", namesPodSystems, namesPodSystemValue, configurationX, configurationVariables, Tranzaction_id);
             
-            command = new Microsoft.Data.Sqlite.SqliteCommand($"end", DBconnection);
-            command.ExecuteNonQuery();
-            return currentResultAddDataToDataBase;
+                command = new Microsoft.Data.Sqlite.SqliteCommand($"end", DBconnection);
+                command.ExecuteNonQuery();
+                return currentResultAddDataToDataBase;
+            }
+            catch
+            {
+                if (SQLitePCL.raw.sqlite3_get_autocommit(DBconnection.Handle) == 0)
+                    new Microsoft.Data.Sqlite.SqliteCommand("rollback", DBconnection).ExecuteNonQuery();
+                throw;
+            }
         }
         /// <summary>
         /// Добавление новой строки в БД - Показания

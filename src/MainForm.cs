@@ -119,9 +119,6 @@ public partial class MainForm : Form
                 }
                 catch (Exception ex)
                 {
-                    // A failed import leaves its transaction open, and every later one would fail.
-                    if (SQLitePCL.raw.sqlite3_get_autocommit(DBconnection.Handle) == 0)
-                        new SqliteCommand("rollback", DBconnection).ExecuteNonQuery();
                     Errors.Add($"{Info.Name}: {ex.Message}");
                 }
             }
