@@ -84,8 +84,7 @@ namespace BrasaTia
                 {
                     while (reader.Read())
                     {
-                        DateTime dateTime = (DateTime)reader.GetDateTime("OnDateTime");
-                        return dateTime.ToString("dd.MM.yyyy HH:00");
+                        return reader.GetDateTime("OnDateTime").ToString("dd.MM.yyyy HH:00");
                     }
                 }
             }
@@ -131,7 +130,7 @@ namespace BrasaTia
                 {
                     while (reader.Read())
                     {
-                        CountRecords = (int)reader.GetInt32("count(*)");
+                        CountRecords = reader.GetInt32("count(*)");
                     }
                 }
             }
@@ -200,15 +199,14 @@ namespace BrasaTia
 
                             actualTables = new RowTables();
                             actualTables.tables = new List<Table>();
-                            actualTables.ConfigName = oldCRC.ToString() ?? "";
+                            actualTables.ConfigName = oldCRC.ToString();
 
                             #region Create Tables
                             for (int i = 0; i < sr.NamePodSystems.Count; i++)
                             {
                                 Table table = new Table();
                                 table.Name = sr.NamePodSystems[i];
-                                string[] sss = sr.Configuration[i].Split(';');
-                                table.Headers = sss.ToList();
+                                table.Headers = sr.Configuration[i].Split(';').ToList();
                                 if (table.Headers.Count != 0 &&  table.Headers[table.Headers.Count-1] == "") table.Headers.RemoveAt(table.Headers.Count-1);
                                 table.Headers.Insert(0, "OnDateTime");
                                 table.RowData = new List<RowData>();
@@ -279,13 +277,11 @@ namespace BrasaTia
                         {
                             if (!reader.IsDBNull($"NamePodSystem{i}"))
                             {
-                                string tmp = reader.GetString($"NamePodSystem{i}");
-                                sr.NamePodSystems.Add(tmp);
+                                sr.NamePodSystems.Add(reader.GetString($"NamePodSystem{i}"));
                             }
                             if (!reader.IsDBNull($"Configuration{i}"))
                             {
-                                string tmp = reader.GetString($"Configuration{i}");
-                                sr.Configuration.Add(tmp);
+                                sr.Configuration.Add(reader.GetString($"Configuration{i}"));
                             }
                         }
                         sredniePodsystems.Add(sr);
@@ -388,7 +384,7 @@ namespace BrasaTia
                 {
                     while (reader.Read())
                     {
-                        DeviceSerialAndDescription device = new DeviceSerialAndDescription()
+                        return new DeviceSerialAndDescription()
                         {
                             SerialNumber = SerialNumber,
                             Adres = reader.GetString(0),
@@ -397,7 +393,6 @@ namespace BrasaTia
                             Tel = reader.GetString(3),
                             Document = reader.GetString(4)
                         };
-                        return device;
                     }
                 }
 
@@ -437,7 +432,7 @@ namespace BrasaTia
             int RowInBytes = (int)(fileLength / (csvfile.Data.Count + 1));
 
             // Подготавливаем данные о данных
-            Microsoft.Data.Sqlite.SqliteCommand command = new Microsoft.Data.Sqlite.SqliteCommand($"begin", DBconnection);
+            Microsoft.Data.Sqlite.SqliteCommand command = new Microsoft.Data.Sqlite.SqliteCommand("begin", DBconnection);
             command.ExecuteNonQuery();
 
             // A failure rolls the transaction back, so that the connection can take the next file.
@@ -508,7 +503,7 @@ namespace BrasaTia
                 if (!LastResultAddDataToDataBase.IsAddedInSummarnue_podsystems && currentResultAddDataToDataBase.IsAddedInSummarnue_podsystems)
                     AddPodsystemsRow(DBconnection, $"ak_{SerialNumber}_summ_podsystems", namesPodSystems, namesPodSystemValue, configurationX, configurationVariables, Tranzaction_id);
             
-                command = new Microsoft.Data.Sqlite.SqliteCommand($"end", DBconnection);
+                command = new Microsoft.Data.Sqlite.SqliteCommand("end", DBconnection);
                 command.ExecuteNonQuery();
                 return currentResultAddDataToDataBase;
             }
@@ -643,13 +638,11 @@ namespace BrasaTia
             {
                 using (var reader = command.ExecuteReader())
                 {
-                    string id = "";
                     while (reader.Read())
                     {
-                        id = reader.GetString(0);
-                        return id;
+                        return reader.GetString(0);
                     }
-                    return id;
+                    return "";
                 }
             }
             catch

@@ -362,7 +362,7 @@ namespace BrasaTia
 
                 if (DateEndD.Hour == 00)
                 {
-                    arxiv_RowData.dateTime_end = DateEndD.AddDays(-1).ToString("dd.MM.yyyy 24:00"); ;
+                    arxiv_RowData.dateTime_end = DateEndD.AddDays(-1).ToString("dd.MM.yyyy 24:00");
                 } else
                 {
                     arxiv_RowData.dateTime_end = DateEndD.ToString("dd.MM.yyyy HH:00");

@@ -22,7 +22,7 @@ public partial class FoundOnFlashForm : Form
         {
             FoundDeviceListView.Items.Add("");
             // Subitem 2 holds the path that the load reads back later.
-            FoundDeviceListView.Items[FoundDeviceListView.Items.Count - 1].SubItems.Add(DeviceList[i].SerialNumber.ToString());
+            FoundDeviceListView.Items[FoundDeviceListView.Items.Count - 1].SubItems.Add(DeviceList[i].SerialNumber);
             FoundDeviceListView.Items[FoundDeviceListView.Items.Count - 1].SubItems.Add(DeviceList[i].PathToArxiv);
             FoundDeviceListView.Items[FoundDeviceListView.Items.Count - 1].SubItems.Add("");
         }
