@@ -16,7 +16,7 @@ namespace BrasaTia
         {
             csvfile = new CSVfile();
             csvfile.Data = new List<List<string>>();
-            bool IsNeedHeaders = false;
+            bool IsHeadersRead = false;
 
             //CodePagesEncodingProvider требуется библиотека NuGet-пакет System.Text.Encoding.CodePages!!!
             System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
@@ -27,7 +27,7 @@ namespace BrasaTia
                 while (!sr.EndOfStream)
                 {
                     string[] s = sr.ReadLine().Split(';');
-                    if (!IsNeedHeaders)
+                    if (!IsHeadersRead)
                     {
                         // Each pass removes one leading NUL or space, so at most two are stripped
                         // from each header.
@@ -48,7 +48,7 @@ namespace BrasaTia
                         else
                             return "ERROR";
 
-                        IsNeedHeaders = true;
+                        IsHeadersRead = true;
                     }
                     else
                     {

@@ -587,7 +587,7 @@ namespace BrasaTia
         /// <param name="Headers_USB">Статичный массив USB заголовков </param>
         /// <param name="Headers_DB">Статичный массив БД заголовков</param>
         /// <returns></returns>
-        private string ConvertPodSystemHeadersUSBtoBD(List<string> USBnames, string[] Headers_USB, string[] Headers_DB, string Deliter)
+        private string ConvertPodSystemHeadersUSBtoBD(List<string> USBnames, string[] Headers_USB, string[] Headers_DB, string Delimiter)
         {
             string newHeader = "";
             if (USBnames.Count() > 0)
@@ -598,7 +598,7 @@ namespace BrasaTia
                     {
                         if (USBnames[i] == Headers_USB[j])
                         {
-                            newHeader += Headers_DB[j]+Deliter;
+                            newHeader += Headers_DB[j]+Delimiter;
                             break;
                         }
                     }

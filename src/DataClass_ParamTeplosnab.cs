@@ -176,18 +176,18 @@ namespace BrasaTia
                 // DateTime.Parse uses the current culture and throws on text it cannot read, so
                 // one bad timestamp stops the whole conversion. Column 0 is always taken as the
                 // timestamp, and columns 1 to 22 as values.
-                DateTime DateInpIrum = DateTime.Parse(Source[0]);
+                DateTime RowDateTime = DateTime.Parse(Source[0]);
 
                 // A midnight timestamp is shown as 24:00 of the previous day, so a reading taken
                 // at 00:00 on 02.03 closes the day of 01.03 and is displayed as "01.03.yyyy
                 // 24:00". Every other hour is shown as HH:00 of its own day, with minutes always
                 // dropped.
-                if (DateInpIrum.Hour == 00)
+                if (RowDateTime.Hour == 00)
                 {
-                    arxiv_RowData.dateTime = DateInpIrum.AddDays(-1).ToString("dd.MM.yyyy 24:00");
+                    arxiv_RowData.dateTime = RowDateTime.AddDays(-1).ToString("dd.MM.yyyy 24:00");
                 } else
                 {
-                    arxiv_RowData.dateTime = DateInpIrum.ToString("dd.MM.yyyy HH:00");
+                    arxiv_RowData.dateTime = RowDateTime.ToString("dd.MM.yyyy HH:00");
                 }
                 
 
@@ -428,14 +428,14 @@ namespace BrasaTia
                 for (int j = 0; j < INData.RowTables[i].tables.Count; j++)
                 {   // Цикл прогона таблиц
 
-                    SumEnd_Table delta_Table = new SumEnd_Table();
-                    delta_Table.Name = INData.RowTables[i].tables[j].Name;
+                    SumEnd_Table sumEnd_Table = new SumEnd_Table();
+                    sumEnd_Table.Name = INData.RowTables[i].tables[j].Name;
 
-                    delta_Table = ConvertListStringToHeaders(INData.RowTables[i].tables[j].Headers, delta_Table);
+                    sumEnd_Table = ConvertListStringToHeaders(INData.RowTables[i].tables[j].Headers, sumEnd_Table);
 
 
                     //  БЛОК ПЕРЕВОДА ЗАГОЛОВКОВ В РУССКИЙ ВАРИАНТ
-                    delta_Table.RowData = new List<SumEnd_RowData>();
+                    sumEnd_Table.RowData = new List<SumEnd_RowData>();
 
                     #region БЛОК ЦИКЛА ПРОГОНА СТРОК
 
@@ -446,14 +446,14 @@ namespace BrasaTia
 
                         buferArxiv_RowData = ConvertListStringToData(INData.RowTables[i].tables[j].RowData[k].Data, buferArxiv_RowData);
 
-                        delta_Table.RowData.Add(buferArxiv_RowData);
+                        sumEnd_Table.RowData.Add(buferArxiv_RowData);
 
 
                     }   //БЛОК ЦИКЛА ПРОГОНА СТРОК
 
                     #endregion
 
-                    arxivRowData.tables.Add(delta_Table);
+                    arxivRowData.tables.Add(sumEnd_Table);
 
                 }   // Цикл прогона таблиц
 
